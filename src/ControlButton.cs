@@ -212,11 +212,11 @@ public class ControlButton : MonoBehaviour
 		areaLocal[0] = new Vector3(-boxCollider.size.x/2.0f, -boxCollider.size.y/2.0f, 0.0f);
 		areaLocal[1] = new Vector3( boxCollider.size.x/2.0f,  boxCollider.size.y/2.0f, 0.0f);
 		
-		Vector3[] area = new Vector3[2];
-		area[0] = objPos + areaLocal[0];
-		area[1] = objPos + areaLocal[1];
+		Vector3[] areaWorld = new Vector3[2];
+		areaWorld[0] = objPos + areaLocal[0];
+		areaWorld[1] = objPos + areaLocal[1];
 		
-		return area;
+		return areaWorld;
 	}
 	
 	

@@ -6,8 +6,9 @@ public class CreditsOpenCloseButton : UIButton {
 	public bool open;
 
 	/// <summary>
-	/// Overrides the exit handler with no action.
+	/// Shows the credits when open is set, hides them otherwise.
 	/// </summary>
 	protected override void onActiveExit(){
+		this.credits.SetActive(this.open);
 	}
 }

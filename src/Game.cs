@@ -397,7 +397,7 @@ public class Game : MonoBehaviour
 			Player component = gameObject.GetComponent<Player>();
 			component.setTeam(randomTeam);
 			component.setActionKeys(KeyCode.W, Player.TouchArea.left);
-			component.setSide((this.profile.side != ProfileSetup.Profile.Side.mirrored) ? Player.Side.right : Player.Side.left);
+			component.setSide((this.profile.side != ProfileSetup.Profile.Side.mirrored) ? Player.Side.faceRight : Player.Side.faceLeft);
 			// Left control indices count down (2, 1 for two players) while the right team counts
 			// up (1, 2).
 			component.setControls(this.controls, 1, this.playerCountPerTeam - j);
@@ -440,7 +440,7 @@ public class Game : MonoBehaviour
 			Player component3 = gameObject2.GetComponent<Player>();
 			component3.setTeam(randomTeam2);
 			component3.setActionKeys(KeyCode.UpArrow, Player.TouchArea.right);
-			component3.setSide((this.profile.side != ProfileSetup.Profile.Side.mirrored) ? Player.Side.left : Player.Side.right);
+			component3.setSide((this.profile.side != ProfileSetup.Profile.Side.mirrored) ? Player.Side.faceLeft : Player.Side.faceRight);
 			component3.setControls(this.controls, 2, l + 1);
 			component3.angleSpeedFactor = ((this.profile.planet != ProfileSetup.Profile.Planet.Ice) ? 4.1f : 3.6f);
 			component3.hideAccessories();

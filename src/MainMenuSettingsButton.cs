@@ -8,9 +8,11 @@ public class MainMenuSettingsButton : UIButton {
 	public MainMenu mainMenu;
 	
 	/// <summary>
-	/// The exit handler does nothing in this class.
+	/// openMenu decides both whether settingsMenu is shown and which screen state is recorded.
 	/// </summary>
 	protected override void onActiveExit(){
+		this.settingsMenu.SetActive(this.openMenu);
+		this.mainMenu.setScreenState(this.openMenu ? MainMenu.Screen.settings : MainMenu.Screen.mainMenu);
 	}
 
 }
