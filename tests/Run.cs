@@ -43,7 +43,13 @@ public abstract class Run : IDisposable
         return text;
     }
 
-    protected static GameObject Find(string name) { return Engine.objects.First(g => g.name == name && g.activeInHierarchy); }
+    /// <summary>The object of that name, an active one first.</summary>
+    protected static GameObject Find(string name)
+    {
+        return Engine.objects.Where(g => g.name == name).OrderByDescending(g => g.activeInHierarchy).First();
+    }
+
+    protected static bool Exists(string name) { return Engine.objects.Any(g => g.name == name); }
 
     protected static T Get<T>(string name) { return Find(name).GetComponent<T>(); }
 
