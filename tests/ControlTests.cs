@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using Xunit;
 
@@ -20,5 +21,75 @@ public class ControlTests : Run
         Do("wait 1");
         Assert.False(button.isPressed() || button.isJustReleased());
         Assert.Equal("P1B1", Get<SpriteRenderer>("P1B1").sprite.name);
+    }
+
+    [Fact]
+    public void HoldingInContactPushesTheBodyUpDrivesTheLegsAndSwapsTheirCollidersThenTheBodyRocksBack()
+    {
+        TwoPlayerMatch();
+        GameObject body = Find("Body");
+        LegHinge main = Get<LegHinge>("MainLeg"), secondary = Get<LegHinge>("SecondaryLeg");
+        Do("hit Body Ground 4 30", "key W 10", "wait 3");
+        Assert.True(0 < body.GetComponent<Rigidbody2D>().velocity.y);
+        Assert.True(main.isActive() && secondary.isActive());
+        Assert.Equal(main.motorForce, main.joint.motor.motorSpeed);
+        Assert.Equal(secondary.motorForce, secondary.joint.motor.motorSpeed);
+        Assert.False(Get<BoxCollider2D>("MainLeg").isTrigger);
+        Assert.True(Get<CircleCollider2D>("LegBall").isTrigger);
+        Do("wait 9");
+        Assert.Equal(-main.reverseMotorForce, main.joint.motor.motorSpeed);
+        // What physics would do: the released motors carry the legs to a limit.
+        foreach (LegHinge leg in new[] { main, secondary })
+        {
+            leg.joint.limitState = 0 > leg.joint.motor.motorSpeed ? JointLimitState2D.LowerLimit : JointLimitState2D.UpperLimit;
+        }
+        float angle = body.transform.eulerAngles.z;
+        Do("wait 2");
+        Assert.True(Get<BoxCollider2D>("MainLeg").isTrigger);
+        Assert.False(Get<CircleCollider2D>("LegBall").isTrigger);
+        Assert.True(body.transform.eulerAngles.z < angle);
+    }
+
+    [Fact]
+    public void LegHingesMirrorTheirRangeOnAFlippedPlayer()
+    {
+        TwoPlayerMatch();
+        Do("wait 1");
+        GameObject[] legs = All("MainLeg");
+        Assert.True(0 > legs[0].transform.localScale.x);
+        Assert.Equal(-80, legs[0].GetComponent<HingeJoint2D>().limits.min);
+        Assert.Equal(0, legs[0].GetComponent<HingeJoint2D>().limits.max);
+        Assert.Equal(650, legs[0].GetComponent<HingeJoint2D>().motor.motorSpeed);
+        Assert.Equal(0, legs[2].GetComponent<HingeJoint2D>().limits.min);
+        Assert.Equal(80, legs[2].GetComponent<HingeJoint2D>().limits.max);
+        Assert.Equal(-650, legs[2].GetComponent<HingeJoint2D>().motor.motorSpeed);
+    }
+
+    [Fact]
+    public void ATiltedPlayerIsPushedLess()
+    {
+        TwoPlayerMatch();
+        GameObject[] bodies = All("Body");
+        bodies[1].transform.eulerAngles = new Vector3(0, 0, 80);
+        bodies[2].transform.eulerAngles = new Vector3(0, 0, -100);
+        Do("hit Body Ground 4 5", "hit Body#2 Ground 4 5", "hit Body#3 Ground 4 5", "key W 5", "key UpArrow 5", "wait 4");
+        float upright = bodies[0].GetComponent<Rigidbody2D>().velocity.magnitude;
+        Assert.True(0 < upright);
+        Assert.Equal(0.7f / 1.2f, bodies[1].GetComponent<Rigidbody2D>().velocity.magnitude / upright, 3);
+        Assert.Equal(0.2f / 1.2f, bodies[2].GetComponent<Rigidbody2D>().velocity.magnitude / upright, 3);
+    }
+
+    [Fact]
+    public void TheComputerPressesAndReleasesTheLeftTeamsButtonAsTheBallComesNear()
+    {
+        Menu();
+        Do("tap PlayButton", "wait 40");
+        ControlButton button = Get<ControlButton>("P1B2");
+        Assert.False(button.isPressed());
+        Vector3 foot = Find("LeftFoot").transform.position;
+        Do(FormattableString.Invariant($"move Ball {foot.x + 0.4f} {foot.y + 0.1f}"), "wait 2");
+        Assert.True(button.isPressed());
+        Do("wait 15");
+        Assert.False(button.isPressed());
     }
 }

@@ -49,6 +49,9 @@ public abstract class Run : IDisposable
         return Engine.objects.Where(g => g.name == name).OrderByDescending(g => g.activeInHierarchy).First();
     }
 
+    /// <summary>The active objects of that name, in creation order (the left team's players first).</summary>
+    protected static GameObject[] All(string name) { return Engine.objects.Where(g => g.name == name && g.activeInHierarchy).ToArray(); }
+
     protected static bool Exists(string name) { return Engine.objects.Any(g => g.name == name); }
 
     protected static T Get<T>(string name) { return Find(name).GetComponent<T>(); }
