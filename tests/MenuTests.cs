@@ -135,6 +135,8 @@ public class MenuTests : Run
         Assert.True(Find("FullGameButton").activeSelf);
         Assert.False(Find("SetupClassic").activeSelf);
         Assert.True(Find("ExitButton").activeSelf);
+        Do("swipe left", "wait 30");
+        Assert.Equal(0, Camera().x);
         Menu("--web");
         Assert.False(Find("ExitButton").activeSelf);
     }
