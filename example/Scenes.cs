@@ -49,10 +49,10 @@ public static class Scenes
 
     private static AnimationCurve curve_() { return new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 1)); }
 
-    private static Camera camera_(float x, float y)
+    private static Camera camera_()
     {
         GameObject g = obj_("MainCamera");
-        g.transform.localPosition = new Vector3(x, y, -10);
+        g.transform.localPosition = new Vector3(0, 0, -10);
         g.AddComponent<AudioListener>();
         return g.AddComponent<Camera>();
     }
@@ -121,7 +121,7 @@ public static class Scenes
     // Level 1: two logos, then the menu or, on a first run, the tutorial match.
     private static void splash_()
     {
-        camera_(0, 0);
+        camera_();
         SplashElement studio = drawn_("StudioLogo", 0, 0, null, 400, 200).AddComponent<SplashElement>();
         studio.upTime = 1.5f;
         studio.disappearanceTime = 0.5f;
@@ -137,7 +137,7 @@ public static class Scenes
     // Level 2: the menu. Screens Main, Settings (above), Setups (left) and Credits (right).
     private static void menu_()
     {
-        Camera camera = camera_(0, 0);
+        Camera camera = camera_();
         MenuCamera menuCamera = camera.gameObject.AddComponent<MenuCamera>();
         menuCamera.transition = curve_();
         menuCamera.screens = new[] { screen_("Main", 0, 0), screen_("Settings", 0, 12), screen_("Setups", -20, 0), screen_("Credits", 20, 0) };
@@ -249,7 +249,7 @@ public static class Scenes
     // Level 3: the match.
     private static void match_()
     {
-        Camera camera = camera_(0, 0);
+        Camera camera = camera_();
         Game game = obj_("Game").AddComponent<Game>();
         game.leftScore = score_("LeftScore", -1);
         game.rightScore = score_("RightScore", 1);
@@ -271,8 +271,13 @@ public static class Scenes
         game.ballSpawnPosition = new Vector2(0, 2);
         game.playerTemplate = player_();
         game.controls = controls_(camera);
-        string[] stadiums = { "StadiumEarth", "StadiumStreet", "StadiumBeach", "StadiumSquash", "StadiumIce", "StadiumMoon", "StadiumSleepyHollow" };
-        foreach (string field in stadiums) typeof(Game).GetField(char.ToLower(field[0]) + field.Substring(1)).SetValue(game, drawn_(field, 0, 0, null, 1280, 720));
+        game.stadiumEarth = drawn_("StadiumEarth", 0, 0, null, 1280, 720);
+        game.stadiumStreet = drawn_("StadiumStreet", 0, 0, null, 1280, 720);
+        game.stadiumBeach = drawn_("StadiumBeach", 0, 0, null, 1280, 720);
+        game.stadiumSquash = drawn_("StadiumSquash", 0, 0, null, 1280, 720);
+        game.stadiumIce = drawn_("StadiumIce", 0, 0, null, 1280, 720);
+        game.stadiumMoon = drawn_("StadiumMoon", 0, 0, null, 1280, 720);
+        game.stadiumSleepyHollow = drawn_("StadiumSleepyHollow", 0, 0, null, 1280, 720);
         game.goalSound = new AudioClip("goal");
         game.outSound = new AudioClip("out");
         game.winSound = new AudioClip("win");
@@ -329,12 +334,21 @@ public static class Scenes
     {
         GameObject g = drawn_("Ball", 0, 2, null, 30, 30);
         Ball ball = g.AddComponent<Ball>();
-        foreach (string type in new[] { "football", "tennis", "beachball", "steel", "zombieHead" })
-        {
-            typeof(Ball).GetField(type + "BallTexture").SetValue(ball, sprite_(type, 30, 30));
-            typeof(Ball).GetField(type + "BallMaterial").SetValue(ball, new PhysicsMaterial2D { name = type });
-            typeof(Ball).GetField(type + "BallSound").SetValue(ball, new AudioClip(type + " hit"));
-        }
+        ball.footballBallTexture = sprite_("football", 30, 30);
+        ball.footballBallMaterial = new PhysicsMaterial2D { name = "football" };
+        ball.footballBallSound = new AudioClip("football hit");
+        ball.tennisBallTexture = sprite_("tennis", 15, 15);
+        ball.tennisBallMaterial = new PhysicsMaterial2D { name = "tennis" };
+        ball.tennisBallSound = new AudioClip("tennis hit");
+        ball.beachballBallTexture = sprite_("beachball", 40, 40);
+        ball.beachballBallMaterial = new PhysicsMaterial2D { name = "beachball" };
+        ball.beachballBallSound = new AudioClip("beachball hit");
+        ball.steelBallTexture = sprite_("steel", 40, 40);
+        ball.steelBallMaterial = new PhysicsMaterial2D { name = "steel" };
+        ball.steelBallSound = new AudioClip("steel hit");
+        ball.zombieHeadBallTexture = sprite_("zombieHead", 30, 30);
+        ball.zombieHeadBallMaterial = new PhysicsMaterial2D { name = "zombieHead" };
+        ball.zombieHeadBallSound = new AudioClip("zombieHead hit");
         g.AddComponent<Rigidbody2D>();
         g.AddComponent<CircleCollider2D>();
         return g;
