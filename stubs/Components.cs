@@ -50,8 +50,6 @@ namespace UnityEngine
         public bool enabled = true;
 
         public Material material { get { return material_ ?? (material_ = new Material()); } }
-
-        public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
     }
 
     public class SpriteRenderer : Renderer
@@ -61,7 +59,7 @@ namespace UnityEngine
         public Color color = Color.white;
 
         /// <summary>The sprite's size, scaled, around the object.</summary>
-        public override Bounds bounds
+        public Bounds bounds
         {
             get
             {
