@@ -136,8 +136,10 @@ public static class Host
         for (int i = 0; i < frames; i++) pointer_.Enqueue(point);
     }
 
+    // Like a finger, only on an object active in the hierarchy.
     private static void tap_(GameObject g)
     {
+        if (!g.activeInHierarchy) return;
         Toggle toggle = g.GetComponent<Toggle>();
         if (toggle)
         {

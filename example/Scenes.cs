@@ -49,11 +49,12 @@ public static class Scenes
 
     private static AnimationCurve curve_() { return new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 1)); }
 
-    private static Camera camera_()
+    // Only the main camera hears.
+    private static Camera camera_(string name = "MainCamera")
     {
-        GameObject g = obj_("MainCamera");
+        GameObject g = obj_(name);
         g.transform.localPosition = new Vector3(0, 0, -10);
-        g.AddComponent<AudioListener>();
+        if ("MainCamera" == name) g.AddComponent<AudioListener>();
         return g.AddComponent<Camera>();
     }
 
@@ -153,7 +154,7 @@ public static class Scenes
         title.AddComponent<TextAutoScale>().animationCurve = curve_();
         title.AddComponent<TextAutoRotate>().animationCurve = curve_();
         Cloud cloud = drawn_("Cloud", 0, 4.2f, null, 200, 100).AddComponent<Cloud>();
-        cloud.layerCamera = camera;
+        cloud.layerCamera = camera_("BackgroundCamera");
         cloud.speed = 1;
         drawn_("MenuPlayer", 7, -3).AddComponent<PlayerRotator>();
 
@@ -165,7 +166,9 @@ public static class Scenes
         playTwo.clickSound = new AudioClip("click");
         click_(playTwo.gameObject, playTwo.onClick);
         button_<MainMenuExitButton>("ExitButton", 6, 3.5f, camera).gameObject.AddComponent<DisactivedInWeb>();
-        click_(obj_("QuitButton", -6, 3.5f, mainCanvas), menuCamera.exitApp);
+        GameObject quit = obj_("QuitButton", -6, 3.5f, mainCanvas);
+        quit.AddComponent<DisactivedInWeb>();
+        click_(quit, menuCamera.exitApp);
         RateButton rate = obj_("RateButton", 6, -4, mainCanvas).AddComponent<RateButton>();
         click_(rate.gameObject, rate.onActiveExit);
         FullGameButton fullGame = button_<FullGameButton>("FullGameButton", 0, -4, camera);
@@ -324,7 +327,9 @@ public static class Scenes
     {
         Sprite[] digits = new Sprite[10];
         for (int i = 0; i < digits.Length; i++) digits[i] = sprite_("digit " + i);
-        drawn_(name + "Dozen", x * 1.5f, 4.3f).AddComponent<ScoreDozen>().scoreSprites = digits;
+        GameObject dozen = drawn_(name + "Dozen", x * 1.5f, 4.3f);
+        dozen.GetComponent<SpriteRenderer>().enabled = false;
+        dozen.AddComponent<ScoreDozen>().scoreSprites = digits;
         Score score = drawn_(name, x, 4.3f).AddComponent<Score>();
         score.scoreSprites = digits;
         return score;
@@ -405,24 +410,25 @@ public static class Scenes
         return hinge;
     }
 
-    // Four layouts; a one-button layout gives both players of a side the same button.
+    // Four layouts; a one-button layout gives both players of a side the same button, but for the
+    // computer's side (player 1) of a one-player layout, whose two players press their own.
     private static Controls controls_(Camera camera)
     {
         GameObject g = obj_("Controls");
         Controls controls = g.AddComponent<Controls>();
-        controls.onePlayerOneButtonRightGroup = group_("OnePlayerOneButtonRight", g, camera, false);
-        controls.onePlayerTwoButtonsRightGroup = group_("OnePlayerTwoButtonsRight", g, camera, true);
-        controls.twoPlayersOneButtonGroup = group_("TwoPlayersOneButton", g, camera, false);
-        controls.twoPlayersTwoButtonsGroup = group_("TwoPlayersTwoButtons", g, camera, true);
+        controls.onePlayerOneButtonRightGroup = group_("OnePlayerOneButtonRight", g, camera, false, true);
+        controls.onePlayerTwoButtonsRightGroup = group_("OnePlayerTwoButtonsRight", g, camera, true, true);
+        controls.twoPlayersOneButtonGroup = group_("TwoPlayersOneButton", g, camera, false, false);
+        controls.twoPlayersTwoButtonsGroup = group_("TwoPlayersTwoButtons", g, camera, true, false);
         return controls;
     }
 
-    private static GameObject group_(string name, GameObject controls, Camera camera, bool twoButtons)
+    private static GameObject group_(string name, GameObject controls, Camera camera, bool twoButtons, bool onePlayer)
     {
         GameObject g = obj_(name, 0, 0, controls);
         ControlButtonGroup group = g.AddComponent<ControlButtonGroup>();
         group.p1b1 = controlButton_("P1B1", -7, KeyCode.W, g, camera);
-        group.p1b2 = twoButtons ? controlButton_("P1B2", -4.5f, KeyCode.S, g, camera) : group.p1b1;
+        group.p1b2 = twoButtons || onePlayer ? controlButton_("P1B2", -4.5f, KeyCode.S, g, camera) : group.p1b1;
         group.p2b1 = controlButton_("P2B1", 7, KeyCode.UpArrow, g, camera);
         group.p2b2 = twoButtons ? controlButton_("P2B2", 4.5f, KeyCode.DownArrow, g, camera) : group.p2b1;
         return g;

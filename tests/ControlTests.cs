@@ -83,7 +83,9 @@ public class ControlTests : Run
     public void TheComputerPressesAndReleasesTheLeftTeamsButtonAsTheBallComesNear()
     {
         Menu();
+        Save.preferedButtonCount = 1;
         Do("tap PlayButton", "wait 40");
+        Assert.True(Find("OnePlayerOneButtonRight").activeSelf);
         ControlButton button = Get<ControlButton>("P1B2");
         Assert.False(button.isPressed());
         Vector3 foot = Find("LeftFoot").transform.position;

@@ -44,6 +44,8 @@ public class MenuTests : Run
         Assert.NotEqual(rotatorAngle, rotator.eulerAngles.z);
         Assert.Contains("Rot z: ", Log());
         Assert.Equal(cloudX + 0.2f, cloud.position.x, 3);
+        Do("swipe left", "wait 30", "swipe right", "wait 30");
+        Assert.Equal(cloudX + 1.4f, cloud.position.x, 3);
         Do("move Cloud 10 4.2", "wait 1");
         Assert.Equal(10 + 0.02f - (1280 / 72f + 2), cloud.position.x, 2);
     }
@@ -126,7 +128,7 @@ public class MenuTests : Run
     }
 
     [Fact]
-    public void DemoBuildsKeepDemoContentAndWebBuildsHideTheExitButton()
+    public void DemoBuildsKeepDemoContentAndWebBuildsHideBothExitButtons()
     {
         Menu("--demo");
         Assert.All(Get<TeamConfig>("TeamConfig").teams, t => Assert.True(t.availableInDemo));
@@ -139,6 +141,9 @@ public class MenuTests : Run
         Assert.Equal(0, Camera().x);
         Menu("--web");
         Assert.False(Find("ExitButton").activeSelf);
+        Assert.False(Find("QuitButton").activeSelf);
+        Do("tap QuitButton", "wait 1");
+        Assert.False(Engine.quit);
     }
 
     [Fact]
@@ -150,5 +155,8 @@ public class MenuTests : Run
         Assert.True(Engine.quit);
         Assert.Equal(1, Time.timeScale);
         Assert.Contains("quit", Log());
+        Menu();
+        Do("tap QuitButton", "wait 1");
+        Assert.True(Engine.quit);
     }
 }

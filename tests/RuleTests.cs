@@ -83,6 +83,7 @@ public class RuleTests : Run
         Assert.Equal("digit 0", Get<SpriteRenderer>("LeftScore").sprite.name);
         ScoreDozen dozen = Get<ScoreDozen>("LeftScoreDozen");
         SpriteRenderer tens = Get<SpriteRenderer>("LeftScoreDozen");
+        Assert.False(tens.enabled);
         dozen.setScoreDozen(3);
         Assert.True(tens.enabled);
         Assert.Equal("digit 3", tens.sprite.name);
