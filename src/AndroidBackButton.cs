@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class AndroidBackButton : ImmortalGameObject {
-  void FixedUpdate() {
+  void Update() {
     if (Input.GetKeyDown(KeyCode.Escape) || Input.GetKeyUp(KeyCode.Escape) || Input.GetKey(KeyCode.Escape)) {
       Time.timeScale = 1;
       Debug.Log(Application.loadedLevel);

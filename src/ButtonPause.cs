@@ -28,12 +28,12 @@ public class ButtonPause : Button
 	
 	
 	/// <summary>
-	/// Pauses whenever this is called with true and the game is not already paused. It never
+	/// Pauses when the app loses the focus and the game is not already paused. It never
 	/// resumes.
 	/// </summary>
-	void OnApplicationFocus(bool paused)
+	void OnApplicationFocus(bool focused)
 	{
-		if(true == paused && false == isPaused_)
+		if(false == focused && false == isPaused_)
 		{
 			gameObject.GetComponent<SpriteRenderer>().sprite = playSprite;
 			prevTimeScale_ = Time.timeScale;

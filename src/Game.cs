@@ -238,12 +238,13 @@ public class Game : MonoBehaviour
 					flag = false;
 				}
 			}
-			// If both teams die in the same frame both lose a point, and only the left death plays
-			// the sound.
+			// If both teams die in the same frame both lose a point, and the sound slot drops the
+			// second death sound.
 			if (flag)
 			{
 				this.rightScore.decrementScore();
 				this.setState(State.teamDied);
+				this.soundController_.playSound(global::SoundController.Slot.ui, this.deathSound, Vector3.zero, this.deathSoundVolume);
 			}
 		}
 		// Every interruption except the match end restarts play after 3 seconds of real time.

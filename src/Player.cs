@@ -333,9 +333,9 @@ public class Player : MonoBehaviour
                 // The target is dropped when within 5°, or when the body has already gone past it
                 // on the same side.
                 if (Mathf.Abs(desiredAngle) < 5.0f ||
-                        Mathf.Abs(angleToReach) < Mathf.Abs(drz_) &&
-                        (0.0f > angleToReach && 0.0f > drz_ ||
-                         0.0f <= angleToReach && 0.0f <= drz_))
+                        Mathf.Abs(angleToReach) < Mathf.Abs(drz) &&
+                        (0.0f > angleToReach && 0.0f > drz ||
+                         0.0f <= angleToReach && 0.0f <= drz))
                 {
                     hasAngleToReach = false;
                 }

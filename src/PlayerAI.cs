@@ -309,11 +309,11 @@ public class PlayerAI : MonoBehaviour
         float dballinted = Vector2.Distance(cp.ballPos, iPoint);
         float dheadinted = Vector2.Distance(cp.headPos, iPoint);
 
-        // Compares the ball's one-second travel with a fixed 2.4-unit head reach, both per unit of
-        // distance to the point. A ball at 3 units/s, 6 units away, gives 0.5 against 0.4, which
-        // is outside the band.
+        // Compares the ball's one-second travel with a fixed 2.4-unit head reach, each per unit of
+        // its own distance to the point. A ball at 3 units/s, 2 units away, gives 1.5; a head 2
+        // units away gives 1.2, which is outside the band.
         float factor1 = dballball / dballinted;
-        float factor2 = dheadhead / dballinted;
+        float factor2 = dheadhead / dheadinted;
 
         float errorCoeff = 0.05f;
         float maxDist = 4.0f;
@@ -367,7 +367,7 @@ public class PlayerAI : MonoBehaviour
         float dheadinted = Vector2.Distance(cp.plrPos, iPoint);
 
         float factor1 = dballball / dballinted;
-        float factor2 = dheadhead / dballinted;
+        float factor2 = dheadhead / dheadinted;
 
         float errorCoeff = 0.1f;
         float offset = 10.0f;

@@ -28,7 +28,7 @@ public class ProfileIconEffect : MonoBehaviour
 
 	private void Start()
 	{
-		this.actualTime_ = this.timeOffset;
+		this.actualTimeRepeat_ = this.timeOffset;
 		this.update_();
 	}
 
@@ -60,7 +60,7 @@ public class ProfileIconEffect : MonoBehaviour
 			num2 = this.endAngle - (this.endAngle - this.startAngle) * this.animationCurve.Evaluate((this.actualTimeRepeat_ - num) / num);
 		}
 		Quaternion rotation = Quaternion.identity;
-		rotation.eulerAngles = new Vector3(base.gameObject.transform.rotation.x, base.gameObject.transform.rotation.y, num2);
+		rotation.eulerAngles = new Vector3(base.gameObject.transform.eulerAngles.x, base.gameObject.transform.eulerAngles.y, num2);
 		base.gameObject.transform.rotation = rotation;
 	}
 

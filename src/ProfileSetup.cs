@@ -56,6 +56,14 @@ public class ProfileSetup : ImmortalGameObject
                 activatedCount_++;
             }
         }
+
+        // Saved states may leave none of these setups on (a demo keeps only some), so the first
+        // one stays on.
+        if (0 == activatedCount_)
+        {
+            profiles[0].activated = true;
+            activatedCount_ = 1;
+        }
     }
 
     /// <summary>
@@ -94,8 +102,8 @@ public class ProfileSetup : ImmortalGameObject
         int r;
         if (0 != profiles.Length)
         {
-            // Redraws until it hits an activated setup other than the last one; this loops forever
-            // if no setup is activated and none other than the last qualifies.
+            // Redraws until it hits an activated setup other than the last one; Awake and
+            // setSetupState keep at least one on.
             for (r = UnityEngine.Random.Range(0, profiles.Length); lastSelectedProfile_ == r || !profiles[r].activated; r = UnityEngine.Random.Range(0, profiles.Length))
             {}
         }
@@ -120,11 +128,14 @@ public class ProfileSetup : ImmortalGameObject
         {
             if (name == profiles[i].name)
             {
+                bool wasActivated = profiles[i].activated;
                 savedata.setSetupState(name, state);
                 profiles[i].activated = savedata.getSetupState(name);
-                // Adds or subtracts 1 on every call, even when the state did not change, e.g.
-                // enabling an already enabled setup raises the count.
-                activatedCount_ += (state ? 1 : -1);
+                // Only a real change moves the count.
+                if (wasActivated != profiles[i].activated)
+                {
+                    activatedCount_ += (state ? 1 : -1);
+                }
                 return true;
             }
         }

@@ -33,7 +33,8 @@ public class ScoreDozen : MonoBehaviour
     }
 
     /// <summary>
-    /// Clamped to 0..99, so decrementing at 0 stays at 0.
+    /// Clamped to 0..99, so decrementing at 0 stays at 0, then reset to 0 if no sprite exists
+    /// for it.
     /// </summary>
     private void setScoreDozen_(int scr)
     {
@@ -46,7 +47,7 @@ public class ScoreDozen : MonoBehaviour
             scr = 0;
         }
 
-        scoreDozen = scr;
+        scoreDozen = (scoreSprites.Length > scr) ? scr : 0;
 
         if (scoreDozen == 0)
         {

@@ -45,7 +45,7 @@ public class TextAutoRotate : MonoBehaviour {
         this.animationCurve.Evaluate((this.actualTime_ - t) / t);
     }
     Quaternion target = Quaternion.identity;
-    target.eulerAngles = new Vector3(this.gameObject.transform.rotation.x, this.gameObject.transform.rotation.y, angle);
+    target.eulerAngles = new Vector3(this.gameObject.transform.eulerAngles.x, this.gameObject.transform.eulerAngles.y, angle);
     this.gameObject.transform.rotation = target;
   }
 }

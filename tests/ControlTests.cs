@@ -51,6 +51,19 @@ public class ControlTests : Run
     }
 
     [Fact]
+    public void ABodyKnockedPastItsRockingTargetRocksBackInsteadOfSpinning()
+    {
+        TwoPlayerMatch();
+        GameObject body = Find("Body");
+        body.transform.eulerAngles = new Vector3(0, 0, 10);
+        Do("hit Body Ground 4 10", "wait 2");
+        // Rocking toward -20, it is knocked to -30: it turns back toward +20, not a whole turn on.
+        body.transform.eulerAngles = new Vector3(0, 0, -30);
+        Do("wait 2");
+        Assert.InRange(body.transform.eulerAngles.z, 330.1f, 340);
+    }
+
+    [Fact]
     public void LegHingesMirrorTheirRangeOnAFlippedPlayer()
     {
         TwoPlayerMatch();
@@ -93,5 +106,33 @@ public class ControlTests : Run
         Assert.True(button.isPressed());
         Do("wait 15");
         Assert.False(button.isPressed());
+    }
+
+    [Fact]
+    public void TheComputerTimesAHeaderByTheHeadsOwnDistanceToWhereTheBallCrosses()
+    {
+        // The ball, 1 ahead at 1.2 units/s, crosses the head line 2 above the head: both in 0.83 s.
+        ComputerSees("Head", 2, -1.2f);
+    }
+
+    [Fact]
+    public void TheComputerTimesASaveByTheBodysOwnDistanceToWhereTheBallCrosses()
+    {
+        // The ball, 1 ahead at 4.8 units/s, crosses the up axis half a unit up the body.
+        ComputerSees("Body", 0.5f, -4.8f);
+    }
+
+    private void ComputerSees(string part, float along, float speed)
+    {
+        Menu();
+        Save.preferedButtonCount = 1;
+        Do("tap PlayButton", "wait 40");
+        ControlButton button = Get<ControlButton>("P1B2");
+        Assert.False(button.isPressed());
+        Vector3 crossing = Find(part).transform.position + Find("Body").transform.up * along;
+        Do(FormattableString.Invariant($"move Ball {crossing.x + 1} {crossing.y}"));
+        Get<Rigidbody2D>("Ball").velocity = new Vector2(speed, 0);
+        Do("wait 2");
+        Assert.True(button.isPressed());
     }
 }

@@ -89,6 +89,8 @@ public class MatchTests : Run
         Do("tap PauseButton", "wait 2");
         Assert.Equal(1, Time.timeScale);
         Do("foreground", "wait 1");
+        Assert.Equal(1, Time.timeScale);
+        Do("background", "wait 1");
         Assert.Equal(0, Time.timeScale);
         Log();
         Do("tap ReloadButton", "wait 20");
@@ -102,8 +104,9 @@ public class MatchTests : Run
     public void EscapeGoesBackALevelInTheMatchAndSendsTheAppToTheBackgroundInTheMenu()
     {
         TwoPlayerMatch();
-        Do("key Escape", "wait 20");
+        Do("tap PauseButton", "wait 2", "key Escape", "wait 20");
         Assert.Equal(2, Application.loadedLevel);
+        Assert.Equal(1, Time.timeScale);
         Log();
         Do("wait 20", "key Escape", "wait 1");
         Assert.Contains("android com.unity3d.player.UnityPlayer.currentActivity.moveTaskToBack(True)", Log());

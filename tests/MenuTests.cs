@@ -92,6 +92,20 @@ public class MenuTests : Run
     }
 
     [Fact]
+    public void ADemoWhoseSetupsWereAllSwitchedOffInTheFullGamePlaysTheFirstOne()
+    {
+        Menu();
+        Do("tap SetupClassic", "tap SetupSquash", "quit");
+        Menu("--demo");
+        Do("tap PlayTwoButton", "wait 40");
+        Assert.Equal("Classic icon", Get<SpriteRenderer>("ProfileIcon").sprite.name);
+        Do("move Ball 8 0", "wait 160");
+        Assert.Equal(1, Get<Score>("LeftScore").getScore());
+        Assert.Equal(1, Time.timeScale);
+        Assert.Equal("Classic icon", Get<SpriteRenderer>("ProfileIcon").sprite.name);
+    }
+
+    [Fact]
     public void PlayButtonsStartOneOrTwoPlayerMatchesAfterTheFade()
     {
         Menu();

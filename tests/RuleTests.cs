@@ -39,6 +39,19 @@ public class RuleTests : Run
     }
 
     [Fact]
+    public void SwitchingASetupToTheStateItHasStillLeavesTheLastOneOn()
+    {
+        Start();
+        Do("wait 1");
+        ProfileSetup setup = Get<ProfileSetup>("ProfileSetup");
+        Assert.True(setup.setSetupState("Classic", true));
+        Assert.True(setup.setSetupState("Classic", true));
+        foreach (string name in new[] { "Classic", "Squash", "Beach", "Steel" }) Assert.True(setup.setSetupState(name, false));
+        Assert.False(setup.setSetupState("Zombie", false));
+        Assert.Equal("Zombie", setup.getDefaultProfile().name);
+    }
+
+    [Fact]
     public void RandomTeamsNeverRepeatThePreviousOne()
     {
         Start();
